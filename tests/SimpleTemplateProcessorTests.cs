@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 
-using Common.Providers.Email;
 using Common.Providers.Email.Models;
 using Xunit;
 
