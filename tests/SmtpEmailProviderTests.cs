@@ -83,7 +83,7 @@ namespace Common.Providers.Email.Tests
         }
 
         [Fact]
-        public void Send_WithNoneTakesHostAndPortFromAppConfigAndWithAdvancedAppliesTimeout()
+        public void Send_WithNoneTakesHostAndPortFromAppConfigAndAdvancedWithTimeoutArrives()
         {
             new SmtpEmailProvider(new SmtpConfig(), SmtpConfigurationType.None).Send(NewEmail("None type", "From mailSettings"));
             SmtpConfig advanced = LocalConfig();
