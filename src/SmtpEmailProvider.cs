@@ -81,45 +81,58 @@ namespace Common.Providers.Email
                 MailAddress sender = new MailAddress(email.FromAddress, email.SenderName);
                 MailAddress reciever = new MailAddress(email.ToAddress, email.RecieverName);
 
-                MailMessage mail = new MailMessage(sender, reciever)
-                {
-                    Subject = email.Subject,
-                    Body = email.Message,
-                    IsBodyHtml = email.IsHtmlEmail,
-                };
-
-                // Placeholders must be filled before the alternate view is built, because the view
-                // copies mail.Body as it stands.
-                SimpleTemplateProcessor templateProcessor = new SimpleTemplateProcessor();
-                mail.Body = templateProcessor.Process(mail.Body, placeHolders);
-
-
-                if (email.Attachments.Any())
-                {
-                    foreach (Models.EmailAttachment attachment in email.Attachments)
+                using (MailMessage mail = new MailMessage(sender, reciever)
                     {
-                        mail.Attachments.Add(attachment.AttachmentFile);
-                    }
-                }
-
-                // Inline images need an HTML view. It is always created as text/html and
-                // IsBodyHtml is forced on, whatever IsHtmlEmail says.
-                if (email.EmailResources.Any())
+                        Subject = email.Subject,
+                        Body = email.Message,
+                        IsBodyHtml = email.IsHtmlEmail,
+                    })
                 {
-                    AlternateView altView = AlternateView.CreateAlternateViewFromString(mail.Body, null, MediaTypeNames.Text.Html);
+                    // Placeholders must be filled before the alternate view is built, because the view
+                    // copies mail.Body as it stands.
+                    SimpleTemplateProcessor templateProcessor = new SimpleTemplateProcessor();
+                    mail.Body = templateProcessor.Process(mail.Body, placeHolders);
 
-                    foreach (Models.EmailResource emailResource in email.EmailResources)
+
+                    if (email.Attachments.Any())
                     {
-                        altView.LinkedResources.Add(emailResource.LinkedResource);
+                        foreach (Models.EmailAttachment attachment in email.Attachments)
+                        {
+                            mail.Attachments.Add(attachment.AttachmentFile);
+                        }
                     }
 
-                    mail.AlternateViews.Add(altView);
-                    mail.IsBodyHtml = true;
+                    // Inline images need an HTML view. It is always created as text/html and
+                    // IsBodyHtml is forced on, whatever IsHtmlEmail says.
+                    if (email.EmailResources.Any())
+                    {
+                        AlternateView altView = AlternateView.CreateAlternateViewFromString(mail.Body, null, MediaTypeNames.Text.Html);
+
+                        foreach (Models.EmailResource emailResource in email.EmailResources)
+                        {
+                            altView.LinkedResources.Add(emailResource.LinkedResource);
+                        }
+
+                        mail.AlternateViews.Add(altView);
+                        mail.IsBodyHtml = true;
+                    }
+
+                    try
+                    {
+                        _client.Send(mail);
+                    }
+                    finally
+                    {
+                        // Mono's MailMessage.Dispose releases nothing, so the views are released here,
+                        // and with them the files of the inline images.
+                        foreach (AlternateView view in mail.AlternateViews)
+                        {
+                            view.Dispose();
+                        }
+                    }
+
+                    return true;
                 }
-
-                _client.Send(mail);
-
-                return true;
             }
             catch (SmtpException smtpException)
             {

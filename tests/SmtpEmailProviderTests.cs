@@ -77,6 +77,7 @@ namespace Common.Providers.Email.Tests
             new SmtpEmailProvider(LocalConfig()).Send(email);
 
             string message = _server.Read("Inline image");
+            File.Open(path, FileMode.Open, FileAccess.ReadWrite, FileShare.None).Dispose();
             File.Delete(path);
             Assert.Contains("Content-Type: text/html", message, StringComparison.OrdinalIgnoreCase);
             Assert.Contains("Content-ID: <logo>", message, StringComparison.OrdinalIgnoreCase);
