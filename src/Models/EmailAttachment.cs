@@ -13,9 +13,10 @@ namespace Common.Providers.Email.Models
         public string Filename { get { return _filename; } }
         public string MediaType { get { return _mediaType; } }
         /// <summary>
-        /// Each read wraps the same stream in a new Attachment, so reads share one stream position.
+        /// Each read wraps a new copy of the content in a new Attachment, so the same email can be
+        /// sent again.
         /// </summary>
-        public Attachment AttachmentFile { get { return new Attachment(this.Data, Filename, MediaType); } }
+        public Attachment AttachmentFile { get { return new Attachment(new MemoryStream(_stream.ToArray()), Filename, MediaType); } }
 
         private readonly MemoryStream _stream;
         private readonly string _filename;
@@ -31,11 +32,11 @@ namespace Common.Providers.Email.Models
         }
 
         /// <summary>
-        /// String content is stored as ASCII bytes and sent as text/html.
+        /// String content is stored as UTF-8 bytes and sent as text/html.
         /// </summary>
         public EmailAttachment(string data, string filename)
         {
-            _stream = new MemoryStream(Encoding.ASCII.GetBytes(data));
+            _stream = new MemoryStream(Encoding.UTF8.GetBytes(data));
             _filename = filename;
             _mediaType = "text/html";
         }
